@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Program {
@@ -20,7 +21,8 @@ public static class Program {
 	}
 
 	public static void Command(string line) {
-		var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		// A name with spaces is written in quotes: "Main Camera".
+		var words = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
 		if (words.Length == 0) return;
 		var args = words.Skip(1).ToArray();
 		switch (words[0]) {
@@ -29,6 +31,7 @@ public static class Program {
 			case "drag": Click(args[0], float.Parse(args[1], CultureInfo.InvariantCulture)); break;
 			case "key":
 				Input.keys.Add(args[0]);
+				Input.keysDown.Add(args[0]);
 				Frames(Seconds(args, 1));
 				Input.keys.Remove(args[0]);
 				break;

@@ -96,6 +96,10 @@ public static class Scenes {
 		var scroll = levels.AddComponent<mouseScrollRelative>();
 		scroll.NGUICam = cam;
 		scroll.loading = loading;
+		var strip = Obj("levels_bg", 320, 0, 1, levels.transform);
+		strip.tag = "levels";
+		strip.transform.localScale = new Vector3(1240, 50, 1);
+		strip.AddComponent<Collider>();
 		for (int n = 1; n <= 20; n++) {
 			var button = Obj("level" + n, -250 + 60 * (n - 1), 0, 0, levels.transform);
 			button.tag = "levels";

@@ -32,7 +32,8 @@ using UnityEngine;
 	}
 	
 	/// <summary>
-	/// Repeated every frame so orientation or resolution changes are followed.
+	/// Repeated every frame so orientation or resolution changes are followed. The position is
+	/// placed at start only, as the scroll list moves it from there.
 	/// </summary>
 	public virtual void  Update ()
 	{
@@ -40,10 +41,5 @@ using UnityEngine;
 		Vector3 newPosition = this.gameObject.transform.localScale; newPosition.x = importantBase; this.gameObject.transform.localScale = newPosition;
 		importantBase = (Screen.height / heightModifier);
 		newPosition = this.gameObject.transform.localScale; newPosition.y = importantBase; this.gameObject.transform.localScale = newPosition;
-
-		importantBase = (Screen.width - Screen.width/xPosition);
-		newPosition = this.gameObject.transform.localPosition; newPosition.x = importantBase; this.gameObject.transform.localPosition = newPosition;
-		importantBase = (Screen.height - Screen.height/yPosition);
-		newPosition = this.gameObject.transform.localPosition; newPosition.y = importantBase; this.gameObject.transform.localPosition = newPosition;
 	}
 }

@@ -25,6 +25,7 @@ namespace UnityEngine {
 		public static void Load(string name) {
 			foreach (var g in objects) { g.destroyed = true; g.inScene = false; }
 			objects.Clear(); doomed.Clear(); routines.Clear(); Physics.ignored.Clear();
+			nextLevel = null;
 			Application.loadedLevelName = name;
 			building = true;
 			try { scenes[name](); } finally { building = false; }
@@ -189,21 +190,21 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		// Set by the host before a frame: keys and mouse button 0 held, pointer, touches.
-		public static readonly HashSet<string> keys = new HashSet<string>();
+		// Set by the host before a frame: keys held, keys pressed in this frame, mouse button 0 held,
+		// the pointer and the touches.
+		public static readonly HashSet<string> keys = new HashSet<string>(), keysDown = new HashSet<string>();
 		public static bool mouse;
 		public static Vector3 mousePosition;
 		public static Touch[] touches = new Touch[0];
-		static HashSet<string> lastKeys = new HashSet<string>();
 		static bool lastMouse;
 
 		public static int touchCount { get { return touches.Length; } }
 		public static bool GetKey(string name) { return keys.Contains(name); }
-		public static bool GetKeyDown(string name) { return keys.Contains(name) && !lastKeys.Contains(name); }
+		public static bool GetKeyDown(string name) { return keysDown.Contains(name); }
 		public static bool GetMouseButtonDown(int button) { return mouse && !lastMouse; }
 		public static bool GetMouseButtonUp(int button) { return !mouse && lastMouse; }
 
-		internal static void EndFrame() { lastKeys = new HashSet<string>(keys); lastMouse = mouse; }
+		internal static void EndFrame() { keysDown.Clear(); lastMouse = mouse; }
 	}
 
 	public static class Screen {
