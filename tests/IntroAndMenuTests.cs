@@ -130,5 +130,6 @@ public class MenuTests : Play {
 		Start("menu", "click play", "wait 0.6", "click level2", "wait 1.5");
 		Assert.DoesNotContain("LoadLevel", Output);
 		Assert.False(Shown("loading"));
+		Assert.Contains("Error: SendMessage StartLevel has no receiver!", Output);
 	}
 }

@@ -6,8 +6,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Plays a scene of the example with the player's commands, from fresh PlayerPrefs.
-public abstract class Play {
+// Plays a scene of the example with the player's commands, from fresh PlayerPrefs. An exception
+// in a script, which the engine logs and goes on, fails the test.
+public abstract class Play : IDisposable {
 	readonly StringWriter output = new StringWriter();
 
 	protected Play() {
@@ -16,6 +17,10 @@ public abstract class Play {
 		Time.timeScale = 1;
 		Host.quit = false;
 		Scenes.Register();
+	}
+
+	public void Dispose() {
+		Assert.DoesNotContain("Exception", Output);
 	}
 
 	protected void Start(string scene, params string[] commands) {
