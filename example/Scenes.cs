@@ -111,7 +111,7 @@ public static class Scenes {
 			level.thisLevelNumber = n;
 			level.thisLevelButton = "level" + n;
 			level.loading = loading;
-			scroll.endObject = button;
+			scroll.endObject = button; // the last one stays: the end of the list
 		}
 	}
 
