@@ -51,8 +51,10 @@ public static class Program {
 		return args.Length > i ? float.Parse(args[i], CultureInfo.InvariantCulture) : 1 / 60f;
 	}
 
+	static int FrameCount(float seconds) { return Math.Max(1, (int)Math.Round(seconds * 60)); }
+
 	static void Frames(float seconds) {
-		for (int n = Math.Max(1, (int)Math.Round(seconds * 60)); n > 0 && !Host.quit; n--) Host.Frame();
+		for (int n = FrameCount(seconds); n > 0 && !Host.quit; n--) Host.Frame();
 	}
 
 	static GameObject Active(string name) {
@@ -89,7 +91,7 @@ public static class Program {
 		var touch = new Touch { position = at.Value, phase = TouchPhase.Began };
 		Input.mousePosition = at.Value;
 		Input.mouse = true;
-		for (int n = Math.Max(1, (int)Math.Round(seconds * 60)); n > 0; n--) {
+		for (int n = FrameCount(seconds); n > 0; n--) {
 			Input.touches = new[] { touch };
 			Host.Frame();
 			touch.phase = TouchPhase.Stationary;
