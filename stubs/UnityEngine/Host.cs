@@ -23,8 +23,8 @@ namespace UnityEngine {
 		public static IEnumerable<GameObject> sceneObjects { get { return objects; } }
 
 		public static void Load(string name) {
-			foreach (var g in objects) { g.destroyed = true; g.inScene = false; }
-			objects.Clear(); doomed.Clear(); routines.Clear(); Physics.ignored.Clear();
+			foreach (var g in objects.Where(g => g.transform.parent is null).ToList()) Kill(g);
+			doomed.Clear(); routines.Clear(); Physics.ignored.Clear();
 			nextLevel = null;
 			Application.loadedLevelName = name;
 			building = true;
