@@ -46,8 +46,7 @@ using System.Collections;
 			// Momentum decays 10% per frame and stops below 0.1, e.g. a 50 px last-frame move
 			// gives 0.5, then 0.45, 0.405.
 			scrollCounter = Mathf.Lerp(scrollCounter, 0,0.1f);
-			float importantBase = Mathf.Lerp(this.gameObject.transform.position.x, this.gameObject.transform.position.x + scrollCounter, scrollCounter);
-			Vector3 newPosition = this.gameObject.transform.position; newPosition.x = importantBase; this.gameObject.transform.position = newPosition;
+			Vector3 newPosition = this.gameObject.transform.position; newPosition.x = Mathf.Lerp(newPosition.x, newPosition.x + scrollCounter, scrollCounter); this.gameObject.transform.position = newPosition;
 			if(scrollCounter < 0.1f)
 				scrollB = false;
 		}
@@ -55,8 +54,7 @@ using System.Collections;
 		if(scrollA)
 		{
 			scrollCounter = Mathf.Lerp(scrollCounter, 0,0.1f);
-			float importantBase = Mathf.Lerp(this.gameObject.transform.position.x, this.gameObject.transform.position.x - scrollCounter, scrollCounter);
-			Vector3 newPosition = this.gameObject.transform.position; newPosition.x = importantBase; this.gameObject.transform.position = newPosition;
+			Vector3 newPosition = this.gameObject.transform.position; newPosition.x = Mathf.Lerp(newPosition.x, newPosition.x - scrollCounter, scrollCounter); this.gameObject.transform.position = newPosition;
 			if(scrollCounter < 0.1f)
 				scrollA = false;
 		}
@@ -100,14 +98,12 @@ using System.Collections;
 		{
 			if(this.transform.localPosition.x > wakeUpPos.x)
 			{
-				float importantBase = Mathf.Lerp(this.transform.localPosition.x, wakeUpPos.x, 0.3f);
-				Vector3 newPosition = this.transform.localPosition; newPosition.x = importantBase; this.transform.localPosition = newPosition;
+				Vector3 newPosition = this.transform.localPosition; newPosition.x = Mathf.Lerp(newPosition.x, wakeUpPos.x, 0.3f); this.transform.localPosition = newPosition;
 			}
 
 			if(this.transform.localPosition.x < maxPos.x)
 			{
-				float importantBase = Mathf.Lerp(this.transform.localPosition.x, maxPos.x, 0.3f);
-				Vector3 newPosition = this.transform.localPosition; newPosition.x = importantBase; this.transform.localPosition = newPosition;
+				Vector3 newPosition = this.transform.localPosition; newPosition.x = Mathf.Lerp(newPosition.x, maxPos.x, 0.3f); this.transform.localPosition = newPosition;
 			}
 		}
 		
@@ -118,8 +114,7 @@ using System.Collections;
 			point = NGUICam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.transform.position.z - NGUICam.transform.position.z));
 			point.z = this.transform.position.z;
 
-			float importantBase = (startTransform.x - (startPoint.x - point.x));
-			Vector3 newPosition = this.transform.position; newPosition.x = importantBase; this.transform.position = newPosition;
+			Vector3 newPosition = this.transform.position; newPosition.x = startTransform.x - (startPoint.x - point.x); this.transform.position = newPosition;
 		}
 		
 		if (Input.GetMouseButtonDown(0))

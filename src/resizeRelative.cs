@@ -15,17 +15,13 @@ using UnityEngine;
 	public virtual void Start ()
 	{
 		// Scale is screen size divided by the modifier, e.g. width 1280 with modifier 2 gives 640.
-		float importantBase = (Screen.width / widthModifier);
-		Vector3 newPosition = this.gameObject.transform.localScale; newPosition.x = importantBase; this.gameObject.transform.localScale = newPosition;
-		importantBase = (Screen.height / heightModifier);
-		newPosition = this.gameObject.transform.localScale; newPosition.y = importantBase; this.gameObject.transform.localScale = newPosition;
+		Vector3 newScale = this.gameObject.transform.localScale; newScale.x = Screen.width / widthModifier; this.gameObject.transform.localScale = newScale;
+		newScale = this.gameObject.transform.localScale; newScale.y = Screen.height / heightModifier; this.gameObject.transform.localScale = newScale;
 
 		// Offset is screen minus screen divided by the factor, e.g. 1280 with factor 4 gives 960;
 		// factor 1 gives 0.
-		importantBase = (Screen.width - Screen.width/xPosition);
-		newPosition = this.gameObject.transform.localPosition; newPosition.x = importantBase; this.gameObject.transform.localPosition = newPosition;
-		importantBase = (Screen.height - Screen.height/yPosition);
-		newPosition = this.gameObject.transform.localPosition; newPosition.y = importantBase; this.gameObject.transform.localPosition = newPosition;
+		Vector3 newPosition = this.gameObject.transform.localPosition; newPosition.x = Screen.width - Screen.width/xPosition; this.gameObject.transform.localPosition = newPosition;
+		newPosition = this.gameObject.transform.localPosition; newPosition.y = Screen.height - Screen.height/yPosition; this.gameObject.transform.localPosition = newPosition;
 
 		// Recorded once at start as the rest position the scroll list eases back to.
 		wakeUp = this.transform.localPosition;
@@ -37,9 +33,7 @@ using UnityEngine;
 	/// </summary>
 	public virtual void  Update ()
 	{
-		float importantBase = (Screen.width / widthModifier);
-		Vector3 newPosition = this.gameObject.transform.localScale; newPosition.x = importantBase; this.gameObject.transform.localScale = newPosition;
-		importantBase = (Screen.height / heightModifier);
-		newPosition = this.gameObject.transform.localScale; newPosition.y = importantBase; this.gameObject.transform.localScale = newPosition;
+		Vector3 newScale = this.gameObject.transform.localScale; newScale.x = Screen.width / widthModifier; this.gameObject.transform.localScale = newScale;
+		newScale = this.gameObject.transform.localScale; newScale.y = Screen.height / heightModifier; this.gameObject.transform.localScale = newScale;
 	}
 }
