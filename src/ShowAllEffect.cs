@@ -27,7 +27,7 @@ public class ShowAllEffect : MonoBehaviour {
 		public void Start () {
 		
 		 // Spawns the first selected effect at the origin as soon as the scene starts.
-		 Transform newEffectGO1 = (Transform)Instantiate(Effect[EffectIndex], new Vector3(0,0,0), Quaternion.identity);   
+		 Instantiate(Effect[EffectIndex], Vector3.zero, Quaternion.identity);   
 		
 		}
 		
@@ -44,7 +44,7 @@ public class ShowAllEffect : MonoBehaviour {
 			else
 				EffectIndex-=1;
 			
-		 Transform newEffectGO = (Transform)Instantiate(Effect[EffectIndex], new Vector3(0,0,0), Quaternion.identity);
+		 Instantiate(Effect[EffectIndex], Vector3.zero, Quaternion.identity);
 		}
 		
 		if (Input.GetKeyDown ("x"))
@@ -55,13 +55,13 @@ public class ShowAllEffect : MonoBehaviour {
 			else
 				EffectIndex = 0;
 			
-		 Transform newEffectGO2 = (Transform)Instantiate(Effect[EffectIndex], new Vector3(0,0,0), Quaternion.identity);
+		 Instantiate(Effect[EffectIndex], Vector3.zero, Quaternion.identity);
 		}
 		
 		// C spawns the current effect again without changing the index.
 		if (Input.GetKeyDown ("c"))
 		{
-		 Transform newEffectGO3 = (Transform)Instantiate(Effect[EffectIndex], new Vector3(0,0,0), Quaternion.identity);
+		 Instantiate(Effect[EffectIndex], Vector3.zero, Quaternion.identity);
 		}	
 	
 	}
