@@ -107,7 +107,6 @@ public class CamFollow : MonoBehaviour {
     	if (Input.GetMouseButtonDown(0))
     	{
     		 RaycastHit hit;
-    		 hit = new RaycastHit();
     		 Ray ray = NGUICam.ScreenPointToRay (Input.mousePosition);
     		 if(Physics.Raycast (ray, out hit, 100))
     		 {

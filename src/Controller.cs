@@ -64,8 +64,6 @@ public class Controller : MonoBehaviour {
 		   cameraObject = GameObject.Find("Main Camera");
 		   cameraScript = (CamFollow)cameraObject.GetComponent(typeof(CamFollow));
 		   
-		   RigidbodyConstraints  contraints = rigidbody.constraints;
-		   
     	  // The jump clip runs at three times normal speed.
     	  animation["Jump"].speed = 3;
     }
@@ -144,25 +142,25 @@ public class Controller : MonoBehaviour {
 			// Touches set the direction first. Ending or cancelling any touch resets it to none.
 			foreach (Touch touch in Input.touches) 
 			{
-    			Ray ray2 = nguiCam.ScreenPointToRay(touch.position);
-    			RaycastHit hit2 = new RaycastHit();
-    			if (Physics.Raycast(ray2, out hit2)) {
-    				if(hit2.collider.gameObject.name == "right")
+    			Ray ray = nguiCam.ScreenPointToRay(touch.position);
+    			RaycastHit touchHit;
+    			if (Physics.Raycast(ray, out touchHit)) {
+    				if(touchHit.collider.gameObject.name == "right")
         				direction = "right";
-        			else if(hit2.collider.gameObject.name == "left")
+        			else if(touchHit.collider.gameObject.name == "left")
         			{
         				direction = "left";
         			}
-        			else if(hit2.collider.gameObject.name == "pause")
+        			else if(touchHit.collider.gameObject.name == "pause")
         			{
         				cameraScript.pause = true;
         			}
-        			else if(hit2.collider.gameObject.name == "RESUME_FRAME")
+        			else if(touchHit.collider.gameObject.name == "RESUME_FRAME")
         			{
         				cameraScript.pause = false;
       					
         			}
-        			else if(hit2.collider.gameObject.name == "EXIT_FRAME")
+        			else if(touchHit.collider.gameObject.name == "EXIT_FRAME")
         			{
         				cameraScript.exit();
         			}

@@ -60,7 +60,7 @@ using System.Collections;
 		{
 			// Each name check is separate rather than else-if, so one hit can match at most one
 			// name because names differ.
-			RaycastHit hit = default(RaycastHit);
+			RaycastHit hit;
 			Ray ray = NGUICam.ScreenPointToRay(Input.mousePosition);
 			
 			// Only colliders within 100 units of the camera respond to clicks.

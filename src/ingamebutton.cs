@@ -11,7 +11,7 @@ using UnityEngine;
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
-			RaycastHit hit = default(RaycastHit);
+			RaycastHit hit;
 			Ray ray = NGUICam.ScreenPointToRay(Input.mousePosition);
 			
 			if (Physics.Raycast(ray, out hit, 100f))

@@ -72,14 +72,12 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum RigidbodyConstraints { None }
 	public enum ForceMode { Impulse }
 
 	// Mass 1 and no gravity; forces act over the fixed step, an impulse at once.
 	public sealed class Rigidbody : Component {
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic;
-		public RigidbodyConstraints constraints;
 
 		public void AddForce(Vector3 force) {
 			if (!isKinematic) velocity = velocity + force * Time.fixedDeltaTime;
