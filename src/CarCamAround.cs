@@ -8,11 +8,7 @@ public class CarCamAround : MonoBehaviour {
 	private float distance = 5.0f;
 
 	private float heightDamping = 2.0f;
-	private float rotationDamping = 3.0f;
 
-	private Vector3 lastPos = Vector3.zero;
-
-	private Vector3 currentVelocity = Vector3.zero;
 	private float wantedRotationAngle;
 	public float rot;
 	public void LateUpdate () 
@@ -22,10 +18,6 @@ public class CarCamAround : MonoBehaviour {
 
 		// Over time the camera orbits the target at 30 degrees per second, starting from -45.
 		// After 2 s the angle is -105.
-		Vector3 curSpeed = (target.position - lastPos)/Time.deltaTime;
-		curSpeed.y = 0;
-		lastPos = target.position;
-
 		rot += Time.deltaTime;
 		wantedRotationAngle = -45 - rot*30;
 
@@ -47,13 +39,13 @@ public class CarCamAround : MonoBehaviour {
 		
 		transform.position = Vector3.Lerp(transform.position, pos, Time.deltaTime*10);
 
-		Vector3 carDirection = target.position;
-		carDirection.y = 0;
+		Vector3 lookPoint = target.position;
+		lookPoint.y = 0;
 		
 		
 			
 		// The look point is the target projected to y=0, so the camera tilts down toward the
 		// ground beneath it.
-		transform.LookAt(carDirection);
+		transform.LookAt(lookPoint);
 	}
 }
